@@ -28,6 +28,7 @@ public class level_complete : MonoBehaviour
 				// Quit is checked before the state branches, so it works in every state.
 				if(hit.transform.name == "quit_btn")
 				{
+					Time.timeScale = 1f;
 					Application.LoadLevel(0);
 				}
 				
