@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -94,7 +95,7 @@ public static class Program {
 
 	static void Scene(string name, Action build)
 	{
-		Engine.scenes.Add(new System.Collections.Generic.KeyValuePair<string, Action>(name, build));
+		Engine.scenes.Add(new KeyValuePair<string, Action>(name, build));
 	}
 
 	//scenes
