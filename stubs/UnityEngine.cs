@@ -116,11 +116,12 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			Quaternion turn = Quaternion.AngleAxis(eulers.y, Vector3.up) * Quaternion.AngleAxis(eulers.x, new Vector3(1, 0, 0)) * Quaternion.AngleAxis(eulers.z, Vector3.forward);
-			rotation = relativeTo == Space.World ? turn * rotation : rotation * turn;
+			// Only Space.World is called: the turn is about the world's axes.
+			rotation = turn * rotation;
 		}
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 
 	public struct Vector3
 	{
