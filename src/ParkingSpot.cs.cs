@@ -27,7 +27,7 @@ public class ParkingSpot : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-            if (second_parked && !car_parked && saves.people_on)
+            if (second_parked && !car_parked && saves.people_on && !saves.level_failed)
             {
                 // Speed under 1 counts as resting in the spot; setting car_parked next stops the
                 // win from repeating.
@@ -76,7 +76,10 @@ public class ParkingSpot : MonoBehaviour {
                 AdmobAd.Instance().Init("YOUR_ADMOB_AD_UNIT_ID");
                 AdmobAd.Instance().LoadInterstitialAd();    
                 ps2 = GameObject.Find("parking_spot2");
-                ps2.SetActive(false);
+                if (ps2 != null)
+                {
+                    ps2.SetActive(false);
+                }
                 wheel_obj = GameObject.Find("Wheely");
                 wheel_obj.SetActive(false);
                 Instantiate(Resources.Load("housead"));

@@ -77,6 +77,7 @@ public class level_complete : MonoBehaviour
 					// by name.
 					if(hit.transform.name == "reset_btn")
 					{
+					Time.timeScale = 1f;
 					Application.LoadLevelAsync(Application.loadedLevelName);
 					}
 				}

@@ -192,6 +192,22 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ACrashInTheSpotLosesWithoutWinningEvenWithNoParkingSpot2()
+	{
+		Run("tap play_btn", "tap btn1");
+		Find("wall").transform.position = new Vector3(0, 0.5f, 15);
+		Engine.objects.Remove(Find("parking_spot2"));
+		Run("drive 0 5", "frames 200", "drive 0 0", "frames 2");
+		Assert.True(Find("car").GetComponent<ParkingSpot>().second_parked);
+		Assert.True(Saves.level_failed);
+		Assert.Equal(0, Count("Exception"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.False(Saves.level_comp);
+		Assert.Equal(0, Count("Win"));
+		Assert.Equal(1, Saves.lvl_num);
+	}
+
+	[Fact]
 	public void WinningAnEarlierLevelLeavesLvlNum()
 	{
 		Saves.lvl_num = 3;
@@ -277,9 +293,11 @@ public class GameTests {
 	[Fact]
 	public void ResetWhilePlayingReloadsTheLevel()
 	{
-		Run("tap play_btn", "tap btn1", "drive 0 5", "frames 10", "tap reset_btn");
+		// Tapped during the slow-motion burst: the reloaded level runs at full speed.
+		Run("tap play_btn", "tap btn1", "drive 0 5", "frames 40", "tap reset_btn");
 		Assert.Equal("levels", Application.loadedLevelName);
 		Assert.Equal(0, Place("car").z);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	//walkers
