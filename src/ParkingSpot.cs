@@ -19,7 +19,7 @@ public class ParkingSpot : MonoBehaviour {
     {
         saves.people_on = true;
         UI_target = GameObject.Find("counter");
-        yourSprite = (UI_target.GetComponent(typeof(UISprite)) as UISprite);
+        yourSprite = UI_target.GetComponent<UISprite>();
         yourSprite.spriteName = "NONE";
        
     }
