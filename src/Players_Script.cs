@@ -39,8 +39,6 @@ public class Players_Script : MonoBehaviour {
 		transform.position = Vector3.MoveTowards(transform.position, target.position, step);
 		
 		float dist = Vector3.Distance(transform.position, target.transform.position);
-		// The 1.0 threshold must exceed one frame's step or the walker could overshoot and never
-		// switch.
 		if(dist < 1.0f)
 		{
 			change_t(t);

@@ -13,9 +13,10 @@ public class Save_score : MonoBehaviour {
 	public bool mute = false;
 	//people
 	public bool people_on = false;
-	//is action reached?
+	//score
 	public int current_score = 0;
 	
+	//is action reached?
 	public bool action_time; // slow motion
 	
 	//level selection and other vars

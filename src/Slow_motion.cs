@@ -13,7 +13,7 @@ public class Slow_motion : MonoBehaviour {
 	public GameObject cam2;		
 	//how long it should last
 	public float delay;
-	//private bool
+	//has the burst started?
 	public bool action_start;
 	
 	public Save_score saves;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns on the car and camera at scene start so they show whatever state the scene was saved in.
+/// Turns on the car and camera at scene start, whatever state the scene saved them in.
 /// </summary>
 public class choose_car : MonoBehaviour {
 
